@@ -1,0 +1,22 @@
+using System;
+using SOLNOZO.Timetable.EFModels.Global.Entity;
+
+namespace SOLNOZO.Timetable.EFModels.Global.Entity
+{
+    public class TripSignDto
+    {
+        public Guid TripSignId { get; set; }
+
+        public int? SignRegisterID { get; set; }
+
+        public string? Symbol { get; set; }
+
+        public string? Note { get; set; }
+
+        /// <summary>
+        /// Note and Symbol are inserted into markup without encoding, and a null note gives an
+        /// empty title attribute.
+        /// </summary>
+        public string SymbolFormatted => $"<span title='{Note ?? ""}'>{Symbol}</span>";
+    }
+}

@@ -1,0 +1,118 @@
+using Microsoft.EntityFrameworkCore;
+using SOLNOZO.Shared.Contracts.TimeTable.Constant.Enum;
+using SOLNOZO.Shared.Contracts.TimeTable.DTOs;
+using SOLNOZO.Timetable.Enums;
+using SOLNOZO.Timetable.Services.Interface;
+using CityTransport = SOLNOZO.Timetable.EFModels.Global.Entity.CityTransport;
+using Stop = SOLNOZO.Timetable.EFModels.Global.Entity.Stop;
+
+namespace SOLNOZO.Timetable.Services;
+
+public partial class TimetableService : ITimetableService
+{
+    /// <summary>
+    /// Loads every stop with names from its transport point, agency, stop type, town and city
+    /// transport, plus zone and stop-group lists; the result keeps the query's ordering by
+    /// transport point name.
+    /// </summary>
+    public async Task<List<StopDto>> GetAllStops()
+    {
+        // Each query gets its own context because a DbContext cannot run two async queries at
+        // once; the three queries then run in parallel.
+        using var dc = _GlobalContextFactory();
+        using var dcAgency = _GlobalContextFactory();
+        using var dcType = _GlobalContextFactory();
+        // 60 seconds per command, since the stop query joins several tables across the whole stop
+        // list.
+        dc.Database.SetCommandTimeout(60);
+        dcAgency.Database.SetCommandTimeout(60);
+        dcType.Database.SetCommandTimeout(60);
+
+        // Один запрос — только выбранные поля
+        var stopsTask = dc.Stop
+            .AsNoTracking()
+            .OrderBy(x => x.TransportPoint.Name)
+            .Select(s => new
+            {
+                s.StopId,
+                s.SubZoneId,
+                s.StopTypeId,
+                s.Seasonal,
+                s.TransportPointId,
+                AgencyId = s.TransportPoint.AgencyId ?? Guid.Empty,
+                Name = s.TransportPoint.Name,
+                Latitude = s.TransportPoint.Latitude,
+                Longitude = s.TransportPoint.Longitude,
+                AgencyName = s.TransportPoint.Agency.Name,
+                ExternalKey = s.TransportPoint.ExternalKey,
+                StopTypeName = s.StopType.Name,
+                CityTransportName = s.TransportPoint.CityTransport.Name,
+                MunicipalityName = s.TransportPoint.Municipality.Name,
+                MunicipalityShortName = s.TransportPoint.Municipality.ShortName,
+                TripCount = s.TripCount,
+            })
+            .ToListAsync();
+
+        // Зоны
+        var zonesTask = dcAgency.Platform
+            .AsNoTracking()
+            .Where(p => p.TransportPoint.Parent.Stop.Any())
+            .SelectMany(p => p.PlatformZone, (p, pz) => new
+            {
+                ParentId = p.TransportPoint.ParentId,
+                ZoneNumber = pz.Zone.Number,
+            })
+            .Distinct() // ДО вычисления строки
+            .ToListAsync();
+
+        // StopGroups — сначала в память, разворачиваем без join/дублей
+        var stopGroupsTask = dcType.StopGroup
+            .AsNoTracking()
+            .SelectMany(sg => sg.Stop.Select(s => new { s.StopId, sg.StopGroupId, sg.Name }))
+            .ToListAsync();
+
+        // All three queries must finish before any Result is read, so Result never blocks here.
+        await Task.WhenAll(stopsTask, zonesTask, stopGroupsTask);
+
+        var stops = stopsTask.Result;
+        // With no stops the zone and group results go unused and an empty list is returned.
+        if (!stops.Any()) return [];
+
+        // Собираем строковые зоны в памяти: "1, 2, 3"
+        var zonesByStopTpId = zonesTask.Result
+            .Where(z => z.ParentId.HasValue)
+            .GroupBy(z => z.ParentId!.Value)
+            .ToDictionary(g => g.Key, g => string.Join(", ", g.Select(z => z.ZoneNumber).OrderBy(n => n)));
+
+        // A stop in several groups gets one entry per group; stops without a group have no key
+        // here.
+        var stopGroupsByStopId = stopGroupsTask.Result
+            .GroupBy(x => x.StopId)
+            .ToDictionary(g => g.Key, g => g.Select(sg => new StopGroupDto
+            {
+                StopGroupId = sg.StopGroupId,
+                Name = sg.Name
+            }).ToList());
+
+        // Проекция в DTO
+        return [.. stops.Select(go => new StopDto
+        {
+            StopId = go.StopId,
+            SubZoneId = go.SubZoneId,
+            StopTypeId = go.StopTypeId,
+            Seasonal = go.Seasonal,
+            TransportPointId = go.TransportPointId,
+            AgencyId = go.AgencyId,
+            Name = go.Name,
+            Latitude = go.Latitude,
+            Longitude = go.Longitude,
+            AgencyName = go.AgencyName,
+            ExternalKey = go.ExternalKey,
+            StopTypeName = go.StopTypeName,
+            CityTransportName = go.CityTransportName,
+            MunicipalityName = go.MunicipalityName,
+            MunicipalityShortName = go.MunicipalityShortName,
+            TripCount = go.TripCount,
+        })];
+    }
+}
