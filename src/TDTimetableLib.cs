@@ -6,7 +6,6 @@ using Mapster;
 using MapsterMapper;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
-using SOLNOZO.Shared.Contracts.Interfaces;
 
 namespace SOLNOZO.Timetable
 {

@@ -1,6 +1,5 @@
 using MapsterMapper;
 using Microsoft.Extensions.DependencyInjection;
-using SOLNOZO.Shared.Contracts.Interfaces;
 using System.Reflection;
 
 namespace SOLNOZO.Timetable

@@ -1,5 +1,5 @@
 using Mapster;
-using SOLNOZO.Shared.Contracts.TimeTable.DTOs;
+using SOLNOZO.Timetable.DTOs.Global;
 using SOLNOZO.Timetable.EFModels.Global.Entity;
 
 namespace SOLNOZO.Timetable.Mappings

@@ -1,23 +1,11 @@
 using Mapster;
 using Microsoft.EntityFrameworkCore;
-using Microsoft.SqlServer.Types;
-using NetTopologySuite.Geometries;
-using SOLNOZO.Shared.Common;
-using SOLNOZO.Shared.Common.Abstract.BaseTypes;
-using SOLNOZO.Shared.Contracts.Audit.Interfaces;
 using SOLNOZO.Shared.Contracts.TimeTable.DTOs;
-using SOLNOZO.Shared.Contracts.TimeTable.Entity;
 using SOLNOZO.Timetable.EFModels.Global;
 using SOLNOZO.Timetable.EFModels.Global.Entity;
-using SOLNOZO.Timetable.EFModels.TimeTable;
 using SOLNOZO.Timetable.Services.Interface;
 using TypeAdapterConfig = Mapster.TypeAdapterConfig;
-using SOLNOZO.Timetable.Services.ServiceModels;
-using SOLNOZO.Timetable.Helper.ValidationHelpers;
-using SOLNOZO.Shared.Contracts.TimeTable;
-using SOLNOZO.Shared.Contracts.Darwin.Audit;
-using SOLNOZO.Shared.Contracts.TimeTable.DTOs.StopRelationModels;
-using CoordinatesDto = SOLNOZO.Shared.Contracts.TimeTable.DTOs.CoordinatesDto;
+using PlatformPairDto = SOLNOZO.Timetable.EFModels.Global.Entity.PlatformPairDto;
 
 namespace SOLNOZO.Timetable.Services;
 
@@ -118,16 +106,15 @@ public partial class TimetableService : ITimetableService
     public async Task<List<PlatformPairDto>> GetStopTransfers(Guid stopId, Guid? agencyId, double radiusMeters = 800)
     {
         using var _context = _GlobalContextFactory();
-        var stop = await _context.Stop.FirstOrDefaultAsync(x => x.StopId == stopId);
+        var stop = await _context.Stop.Include(x => x.TransportPoint).FirstOrDefaultAsync(x => x.StopId == stopId);
 
-        // FirstOrDefaultAsync returns null for an unknown stopId, and the geolocation check then
-        // throws.
-        if (stop.Geolocation is null)
+        // An unknown stop, like a stop without a location, gives an empty list.
+        if (stop?.TransportPoint?.GeoLocation is null)
             return new List<PlatformPairDto>();
 
-        var platforms = await _context.Platform
+        var platforms = await _context.Platform.Include(x => x.TransportPoint)
             .Where(x => agencyId == null || x.TransportPoint.AgencyId == agencyId)
-            .Where(x => x.Geolocation != null && x.Geolocation.Distance(stop.Geolocation) < radiusMeters)
+            .Where(x => x.TransportPoint.GeoLocation != null && x.TransportPoint.GeoLocation.Distance(stop.TransportPoint.GeoLocation) < radiusMeters)
             .ToListAsync();
 
         // Every ordered pair is produced, so A→B and B→A both appear. With n platforms in range
@@ -136,11 +123,11 @@ public partial class TimetableService : ITimetableService
         var pairs = (from p1 in platforms
                      from p2 in platforms
                      where p1.PlatformId != p2.PlatformId
-                           && p1.Geolocation!.Distance(p2.Geolocation!) < radiusMeters
+                           && p1.TransportPoint.GeoLocation!.Distance(p2.TransportPoint.GeoLocation!) < radiusMeters
                      select new PlatformPairDto
                      {
-                         Platform1 = p1.Adapt<PlatformDto>(),
-                         Platform2 = p2.Adapt<PlatformDto>(),
+                         From = p1,
+                         To = p2,
                      }).ToList();
 
         return pairs;

@@ -1,14 +1,8 @@
 using Mapster;
 using Microsoft.EntityFrameworkCore;
-using SOLNOZO.Shared.Contracts;
-using SOLNOZO.Shared.Contracts.TimeTable.DTOs;
-using SOLNOZO.Shared.Contracts.TimeTable.Requests;
-using SOLNOZO.Shared.Contracts.TimeTable.Responses;
 using SOLNOZO.Timetable.EFModels.Global;
 using SOLNOZO.Timetable.EFModels.Global.Entity;
 using SOLNOZO.Timetable.Helpers;
-using SOLNOZO.Timetable.MasterModels;
-using SOLNOZO.Timetable.MasterModels.Master.Entity;
 using SOLNOZO.Timetable.Services.Interface;
 
 namespace SOLNOZO.Timetable.Services;

@@ -3,17 +3,9 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
 using Microsoft.EntityFrameworkCore;
-using SOLNOZO.Shared.Contracts.Common.Models;
-using SOLNOZO.Shared.Contracts.GIS.DTOs;
 using SOLNOZO.Shared.Contracts.TimeTable.DTOs;
-using SOLNOZO.Shared.Contracts.TimeTable.Requests;
-using SOLNOZO.Shared.Contracts.TimeTable.Responses;
 using SOLNOZO.Timetable.EFModels.Global;
-using SOLNOZO.Timetable.EFModels.Global.Enums;
 using SOLNOZO.Timetable.Helpers;
-using SOLNOZO.Timetable.WatcherInfrastructure.RequestHandlers;
-using EFScheduleNotice = SOLNOZO.Timetable.EFModels.Global.Entity.ScheduleNotice;
-using EFScheduleStop = SOLNOZO.Timetable.EFModels.Global.Entity.ScheduleStop;
 using EFTransportPoint = SOLNOZO.Timetable.EFModels.Global.Entity.TransportPoint;
 
 namespace SOLNOZO.Timetable.Services
@@ -50,7 +42,7 @@ namespace SOLNOZO.Timetable.Services
 
             // When no agency is given, the first platform's agency becomes the reference, so
             // platforms of other agencies are never paired.
-            Guid refAgencyId = tpsForFirst.First().TransportPoint.AgencyId;
+            Guid? refAgencyId = tpsForFirst.First().TransportPoint.AgencyId;
 
             // The radius is measured from this platform's parent point, not from each platform, so
             // platforms of the stop itself may fall outside a small radius.

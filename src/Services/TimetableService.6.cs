@@ -1,10 +1,9 @@
 using Microsoft.EntityFrameworkCore;
-using SOLNOZO.Shared.Contracts.TimeTable.Constant.Enum;
 using SOLNOZO.Shared.Contracts.TimeTable.DTOs;
-using SOLNOZO.Timetable.Enums;
 using SOLNOZO.Timetable.Services.Interface;
 using CityTransport = SOLNOZO.Timetable.EFModels.Global.Entity.CityTransport;
 using Stop = SOLNOZO.Timetable.EFModels.Global.Entity.Stop;
+using StopDto = SOLNOZO.Timetable.EFModels.Global.Entity.StopDto;
 
 namespace SOLNOZO.Timetable.Services;
 
@@ -15,7 +14,7 @@ public partial class TimetableService : ITimetableService
     /// transport, plus zone and stop-group lists; the result keeps the query's ordering by
     /// transport point name.
     /// </summary>
-    public async Task<List<StopDto>> GetAllStops()
+    public async Task<List<StopDto>> GetStops()
     {
         // Each query gets its own context because a DbContext cannot run two async queries at
         // once; the three queries then run in parallel.
@@ -104,8 +103,8 @@ public partial class TimetableService : ITimetableService
             TransportPointId = go.TransportPointId,
             AgencyId = go.AgencyId,
             Name = go.Name,
-            Latitude = go.Latitude,
-            Longitude = go.Longitude,
+            Latitude = (float?)go.Latitude,
+            Longitude = (float?)go.Longitude,
             AgencyName = go.AgencyName,
             ExternalKey = go.ExternalKey,
             StopTypeName = go.StopTypeName,
@@ -113,6 +112,8 @@ public partial class TimetableService : ITimetableService
             MunicipalityName = go.MunicipalityName,
             MunicipalityShortName = go.MunicipalityShortName,
             TripCount = go.TripCount,
+            Zones = zonesByStopTpId.GetValueOrDefault(go.TransportPointId),
+            StopGroups = stopGroupsByStopId.GetValueOrDefault(go.StopId),
         })];
     }
 }

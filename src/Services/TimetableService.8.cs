@@ -1,9 +1,7 @@
 using System.Linq.Expressions;
 using Microsoft.EntityFrameworkCore;
-using SOLNOZO.Timetable.DAL.GlobalContext;
 using SOLNOZO.Timetable.EFModels.Global.Entity;
 using SOLNOZO.Shared.Contracts.TimeTable.DTOs;
-using SOLNOZO.Timetable.DAL.Interface;
 using SOLNOZO.Timetable.Services.Interface;
 
 namespace SOLNOZO.Timetable.Services;
@@ -42,8 +40,8 @@ public partial class TimetableService : ITimetableService
             PlatformName = ts.Platform != null ? ts.Platform.TransportPoint.Name : null,
             PlatformNumber = ts.Platform != null ? ts.Platform.Number : null,
             PlatformStopEqual = ts.Platform != null && ts.Platform.TransportPoint.Parent != null ? ts.Platform.TransportPoint.Parent.Stop.Any(x => x.StopId == ts.LineStop.StopId) : false,
-            ArrivalSec = ts.ArrivalSec,
-            DepartureSec = ts.DepartureSec,
+            Arrival = TimeOnly.MinValue.Add(TimeSpan.FromSeconds(ts.ArrivalSec)),
+            Departure = TimeOnly.MinValue.Add(TimeSpan.FromSeconds(ts.DepartureSec)),
             Distance = ts.Distance,
             TariffDistance = ts.TariffDistance,
             Flag = ts.Flag,

@@ -7,7 +7,7 @@ using SOLNOZO.Timetable.Services.Interface;
 
 namespace SOLNOZO.Timetable.Services;
 
-public class TimetableService : ITimetableService
+public partial class TimetableService : ITimetableService
 {
     private readonly Func<GlobalContext> _GlobalContextFactory;
 
@@ -188,7 +188,7 @@ public class TimetableService : ITimetableService
                 .ThenInclude(p => p.TransportPoint)
             .Include(ts => ts.Platform.PlatformZone)
                 .ThenInclude(pz => pz.Zone)
-            .OrderBy(ts => ts.DepartureTime)
+            .OrderBy(ts => ts.DepartureSec)
             .ToListAsync();
 
         var result = list.Select(ts => new TripDetailDto
@@ -198,7 +198,7 @@ public class TimetableService : ITimetableService
             StopId = ts.LineStop?.Stop?.StopId,
             PlatformId = ts.PlatformId,
 
-            DepartureTime = ts.DepartureTime?.ToString(@"hh\:mm\:ss"),
+            Departure = TimeOnly.MinValue.Add(TimeSpan.FromSeconds(ts.DepartureSec)),
             DepartureTimeFromDestination = ts.DepartureTimeFromDestination?.ToString(@"hh\:mm\:ss"),
             TotalMinutes = ts.TotalMinutes,
 
@@ -209,21 +209,15 @@ public class TimetableService : ITimetableService
 
             IsEntry = ts.LineStop.IsEntry,
 
-            StopName = ts.Platform?.Name ?? "???",
-            PointCode = ts.Platform?.Code ?? "",
+            StopName = ts.Platform?.TransportPoint?.Name ?? "???",
+            PointCode = ts.Platform?.TransportPoint?.ExternalKey ?? "",
 
-            Latitude = ts.LineStop?.Stop?.TransportPoint?.Position?.Latitude,
-            Longitude = ts.LineStop?.Stop?.TransportPoint?.Position?.Longitude,
+            Latitude = (double?)ts.LineStop?.Stop?.TransportPoint?.Latitude,
+            Longitude = (double?)ts.LineStop?.Stop?.TransportPoint?.Longitude,
 
-            Zones = ts.Platform?.PlatformZone?
+            ZoneNumbers = ts.Platform?.PlatformZone?
                 .Where(pz => pz.Zone is not null)
-                .Select(pz => new ZoneInfoDto
-                {
-                    ZoneId = pz.Zone!.ZoneId,
-                    ZoneNumber = pz.Zone!.ZoneNumber.ToString() ?? "",
-                    Name = pz.Zone.Name,
-                    CityTransportId = pz.Zone.CityTransportId
-                })
+                .Select(pz => pz.Zone!.Number)
                 .ToList(),
 
             StopMessage = ts.LineStop?.Stop?.TransportPoint?.Message,

@@ -418,7 +418,7 @@ public partial class GlobalDbContext : DbContext
         // --- SignRegister ---
         modelBuilder.Entity<SignRegister>(entity =>
         {
-            entity.Property(e => e.SignRegisterID).ValueGeneratedNever();
+            entity.Property(e => e.SignRegisterId).ValueGeneratedNever();
             entity.Property(e => e.Image).HasColumnType("image");
             entity.Property(e => e.Note).HasMaxLength(200);
             entity.Property(e => e.Symbol).HasMaxLength(10);

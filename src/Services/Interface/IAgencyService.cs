@@ -3,7 +3,6 @@ using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using SOLNOZO.Shared.Contracts.TimeTable.DTOs;
 using SOLNOZO.Timetable.EFModels.Global;
 using SOLNOZO.Timetable.EFModels.Global.Entity;
 

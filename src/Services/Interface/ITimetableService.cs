@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using SOLNOZO.Shared.Contracts.TimeTable.DTOs;
 using SOLNOZO.Timetable.EFModels.Global;
 using SOLNOZO.Timetable.EFModels.Global.Entity;
+using PlatformPairDto = SOLNOZO.Timetable.EFModels.Global.Entity.PlatformPairDto;
 
 namespace SOLNOZO.Timetable.Services.Interface
 {
@@ -69,7 +70,7 @@ namespace SOLNOZO.Timetable.Services.Interface
         Task<List<TransportPoint>> GetTransportPoints();
 
         // Garantované návaznosti (GuaranteedConnection)
-        Task<(List<GuaranteedConnectionDto> Outgoing, List<GuaranteedConnectionDto> Incoming)> GetGuaranteedConnectionsAsync(
+        Task<(List<GuaranteedConnectionDto> Transfers, List<GuaranteedConnectionDto> ConnectedTrips)> GetGuaranteedConnectionsAsync(
             Guid timeTableDataId, int lineNumber, IReadOnlyList<int> tripNumbers, IReadOnlyList<Guid> stopIds);
     }
 }

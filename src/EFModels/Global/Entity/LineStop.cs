@@ -26,6 +26,9 @@ namespace SOLNOZO.Timetable.EFModels.Global.Entity
         /// </summary>
         public int StopOrder { get; set; }
         public int? TariffGroupNumber { get; set; }
+        public bool IsEntry { get; set; }
+        public string ArrivalMessage { get; set; }
+        public string DepartureMessage { get; set; }
 
         [ForeignKey("LineDirectionId")]
         [InverseProperty("LineStop")]

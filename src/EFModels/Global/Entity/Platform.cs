@@ -22,6 +22,7 @@ namespace SOLNOZO.Timetable.EFModels.Global.Entity
         public string Number { get; set; }
         public Guid TransportPointId { get; set; }
         public bool Used { get; set; }
+        public string Message { get; set; }
 
         [ForeignKey("TransportPointId")]
         [InverseProperty("Platform")]

@@ -9,6 +9,8 @@ namespace SOLNOZO.Timetable.EFModels.Global.Entity
 
         public string? Number { get; set; }
 
+        public bool Used { get; set; }
+
         public Guid TransportPointId { get; set; }
 
         public string? Name { get; set; }

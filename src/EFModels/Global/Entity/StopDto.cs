@@ -1,4 +1,5 @@
 using System;
+using SOLNOZO.Shared.Contracts.TimeTable.DTOs;
 using SOLNOZO.Timetable.EFModels.Global.Entity;
 
 namespace SOLNOZO.Timetable.EFModels.Global.Entity
@@ -47,5 +48,9 @@ namespace SOLNOZO.Timetable.EFModels.Global.Entity
         /// Preformatted zone text, carried as given.
         /// </summary>
         public string? Zones { get; set; }
+
+        public List<StopGroupDto>? StopGroups { get; set; }
+
+        public int? TripCount { get; set; }
     }
 }

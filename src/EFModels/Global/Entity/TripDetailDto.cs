@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using SOLNOZO.Shared.Contracts.TimeTable.DTOs;
 using SOLNOZO.Timetable.EFModels.Global.Entity;
 
 namespace SOLNOZO.Timetable.EFModels.Global.Entity
@@ -9,6 +10,12 @@ namespace SOLNOZO.Timetable.EFModels.Global.Entity
     {
         public Guid TripStopId { get; set; }
 
+        public Guid TripId { get; set; }
+
+        public Guid? StopId { get; set; }
+
+        public Guid? PlatformId { get; set; }
+
         public string StopName { get; set; } = string.Empty;
 
         public int? StopOrder { get; set; }
@@ -16,6 +23,12 @@ namespace SOLNOZO.Timetable.EFModels.Global.Entity
         public string? PlatformName { get; set; }
 
         public string? PlatformNumber { get; set; }
+
+        public bool PlatformStopEqual { get; set; }
+
+        public string PointCode { get; set; } = string.Empty;
+
+        public bool IsEntry { get; set; }
 
         public byte? Flag { get; set; }
 
@@ -29,6 +42,14 @@ namespace SOLNOZO.Timetable.EFModels.Global.Entity
         public TimeOnly Departure { get; set; }
 
         public string DepartureFormated => Departure.ToString(@"HH\:mm");
+
+        public string? DepartureTimeFromDestination { get; set; }
+
+        public int TotalMinutes { get; set; }
+
+        public int DepartureHour { get; set; }
+
+        public int DepartureMinute { get; set; }
 
         public int Distance { get; set; }
 
@@ -47,5 +68,22 @@ namespace SOLNOZO.Timetable.EFModels.Global.Entity
         public double? Latitude { get; set; }
 
         public double? Longitude { get; set; }
+
+        public string? StopMessage { get; set; }
+
+        public string? DepartureMessage { get; set; }
+
+        public string? ArrivalMessage { get; set; }
+
+        public string? TextMessage { get; set; }
+
+        public string? PlatformMessage { get; set; }
+
+        /// <summary>
+        /// Guaranteed connections where this trip arrives at the stop, and where it departs from it.
+        /// </summary>
+        public List<GuaranteedConnectionDto>? TransferConnections { get; set; }
+
+        public List<GuaranteedConnectionDto>? ConnectedTrips { get; set; }
     }
 }

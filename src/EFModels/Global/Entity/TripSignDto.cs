@@ -1,4 +1,5 @@
 using System;
+using SOLNOZO.Shared.Contracts.TimeTable.DTOs;
 using SOLNOZO.Timetable.EFModels.Global.Entity;
 
 namespace SOLNOZO.Timetable.EFModels.Global.Entity
@@ -12,6 +13,10 @@ namespace SOLNOZO.Timetable.EFModels.Global.Entity
         public string? Symbol { get; set; }
 
         public string? Note { get; set; }
+
+        public Guid TripId { get; set; }
+
+        public SignRegisterDto? SignRegister { get; set; }
 
         /// <summary>
         /// Note and Symbol are inserted into markup without encoding, and a null note gives an
