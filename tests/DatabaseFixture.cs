@@ -1,4 +1,5 @@
 using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
 using SOLNOZO.Timetable.EFModels.Global;
 using SOLNOZO.Timetable.Services;
 using SOLNOZO.Timetable.Stubs;
@@ -18,6 +19,8 @@ public class DatabaseFixture
         using var context = CreateContext();
         context.Database.EnsureDeleted();
         context.Database.EnsureCreated();
+        // The library's start scans its mapping profile into Mapster's global configuration.
+        new ServiceCollection().AddTDTimetableLib(PostgresGlobalContextOptions.ConnectionString);
     }
 
     public GlobalContext CreateContext() => new(Options);
