@@ -55,6 +55,7 @@ public class Seed
         MarketP1 = NewPlatform(Market, A, "1", 48.0054m, 17.0000m, Zone1, Zone2);
         ParkP1 = NewPlatform(Park, A, "1", 48.0202m, 17.0000m, Zone2);
         context.Stop.AddRange(Central, Market, Park);
+        context.Platform.Add(CentralOfB);
 
         Group1 = new StopGroup { Name = "Downtown", Stop = { Central, Market } };
         Group2 = new StopGroup { Name = "Hub", Stop = { Central } };
