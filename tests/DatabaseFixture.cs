@@ -31,7 +31,8 @@ public class DatabaseFixture
         var tables = context.Model.GetEntityTypes()
             .Where(e => e.GetTableName() != null && e.GetViewName() == null)
             .Select(e => $"\"{e.GetTableName()}\"").Distinct();
-        context.Database.ExecuteSqlRaw($"TRUNCATE {string.Join(", ", tables)} CASCADE");
+        var truncate = $"TRUNCATE {string.Join(", ", tables)} CASCADE";
+        context.Database.ExecuteSqlRaw(truncate);
         return new TimetableService(CreateContext);
     }
 }
