@@ -9,8 +9,6 @@ namespace SOLNOZO.Timetable.EFModels.Global.Entity;
 /// <summary>
 /// One stop of one trip: times are seconds from the start of the trip's day.
 /// </summary>
-[Index("LineStopId", Name = "IX_TripStop_LineStopId")]
-[Index("PlatformId", Name = "IX_TripStop_PlatformId")]
 public partial class TripStop
 {
     [Key]
