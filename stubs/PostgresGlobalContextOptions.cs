@@ -56,7 +56,7 @@ namespace SOLNOZO.Timetable.Stubs
                             + "ELSE ST_SetSRID(ST_MakePoint(\"Longitude\", \"Latitude\"), 4326)::geography END");
 
                     if (property.GetDefaultValueSql() is { } defaultSql)
-                        property.SetDefaultValueSql(DefaultValueSql(defaultSql, property.GetColumnType()));
+                        property.SetDefaultValueSql(DefaultValueSql(defaultSql));
                 }
 
                 foreach (var index in entityType.GetIndexes())
@@ -65,13 +65,10 @@ namespace SOLNOZO.Timetable.Stubs
             }
         }
 
-        private static string DefaultValueSql(string sql, string? columnType)
+        private static string DefaultValueSql(string sql)
         {
             sql = Regex.Replace(sql, @"newid\(\)", "gen_random_uuid()", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"(getdate|getutcdate|sysdatetime)\(\)", "now()", RegexOptions.IgnoreCase);
-            // SQL Server turns a number into a date as days since 1900-01-01.
-            if (columnType?.StartsWith("timestamp") == true && Regex.IsMatch(sql, @"^[\d()/*+\- ]+$"))
-                sql = $"timestamp '1900-01-01' + interval '1 day' * {sql}";
             return sql;
         }
     }

@@ -114,6 +114,9 @@ public class StopTests
             new Stop { StopTypeId = 1, TransportPoint = new TransportPoint { Name = "New 2", TransportPointTypeId = 1 } }]);
 
         Assert.Equal(new[] { "Central", "Market", "New 1", "New 2", "Park" }, (await service.GetStops()).Select(s => s.Name));
+        using var context = db.CreateContext();
+        var point = context.TransportPoint.Single(p => p.Name == "New 1");
+        Assert.Equal((new DateTime(2000, 1, 1), new DateTime(2075, 1, 1)), (point.ValidFrom, point.ValidTo));
     }
 }
 

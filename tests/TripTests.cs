@@ -22,7 +22,7 @@ public class TripTests
         fromOtherLine = Connection(9, 900, seed.Market, null, 1, 101, seed.Market);
         context.GuaranteedConnection.AddRange(atSecondVisit, fromOtherLine);
         context.SignRegister.AddRange(new SignRegister { SignRegisterId = 1, Symbol = "R1" }, new SignRegister { SignRegisterId = 2, Symbol = "R2" });
-        seed.T101.TripSign.Add(new TripSign { Symbol = "b" });
+        seed.T101.TripSign.Add(new TripSign { Symbol = "b", Note = "Driver's call" });
         seed.T101.TripSign.Add(new TripSign { Symbol = "a", SignRegisterID = 2 });
         seed.T101.TripSign.Add(new TripSign { Symbol = "c", SignRegisterID = 1 });
         foreach (var day in new[] { 1, 2, 3 })
@@ -138,6 +138,7 @@ public class TripTests
         var signs = await service.GetTripSigns(seed.T101.TripId);
         Assert.Equal(new[] { "c", "a", "b" }, signs.Select(s => s.Symbol));
         Assert.Equal(("R1", null), (signs[0].SignRegister.Symbol, signs[2].SignRegister));
+        Assert.Equal("<span title='Driver&#39;s call'>b</span>", signs[2].SymbolFormatted);
 
         var detail = await service.GetTripDetail(seed.T101.TripId);
         Assert.Equal((4, 3, 3), (detail.TripStops.Count, detail.RoutePoints.Count, detail.TripSigns.Count));

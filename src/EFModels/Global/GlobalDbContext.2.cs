@@ -510,13 +510,11 @@ public partial class GlobalDbContext : DbContext
             entity.Property(e => e.Name3).HasMaxLength(50);
             entity.Property(e => e.State).HasMaxLength(10);
             entity.Property(e => e.UrbanName).HasMaxLength(50);
-            // Integer arithmetic: (2000)/(1)/(1) evaluates to 2000, and smalldatetime stores that
-            // as day 2000 after 1900-01-01, not as the year 2000. The smalldatetime type also
-            // rounds times to the nearest minute.
-            entity.Property(e => e.ValidFrom).HasDefaultValueSql("(((2000)/(1))/(1))").HasColumnType("smalldatetime");
-            // (2075)/(1)/(1) evaluates to 2075 and becomes day 2075 after 1900-01-01. Any code
-            // comparing dates against these defaults has to expect dates in 1905.
-            entity.Property(e => e.ValidTo).HasDefaultValueSql("(((2075)/(1))/(1))").HasColumnType("smalldatetime");
+            // The default is the date 2000-01-01. The smalldatetime type also rounds times to the
+            // nearest minute.
+            entity.Property(e => e.ValidFrom).HasDefaultValueSql("('20000101')").HasColumnType("smalldatetime");
+            // The default is the date 2075-01-01.
+            entity.Property(e => e.ValidTo).HasDefaultValueSql("('20750101')").HasColumnType("smalldatetime");
         });
 
         // --- StopShape ---
@@ -745,17 +743,14 @@ public partial class GlobalDbContext : DbContext
             // in TransportPointType, whose keys are assigned by hand, or the
             // FK_TransportPoint_TransportPointType foreign key rejects the insert.
             entity.Property(e => e.TransportPointTypeId).HasDefaultValue(1);
-            // The SQL default is integer arithmetic, not a date literal: 2000/1/1 evaluates to
-            // 2000. When smalldatetime converts that number it counts it as days from 1900-01-01,
-            // which gives a date in 1905, not in 2000.
+            // The SQL default is the date literal 2000-01-01.
             entity.Property(e => e.ValidFrom)
-                .HasDefaultValueSql("(((2000)/(1))/(1))")
+                .HasDefaultValueSql("('20000101')")
                 .HasColumnType("smalldatetime");
-            // In the same way, (2075)/(1)/(1) evaluates to 2075 days after 1900-01-01, a date in
-            // 1905. A row that takes both defaults therefore gets a ValidFrom earlier than its
-            // ValidTo, but both fall in 1905.
+            // In the same way, ValidTo defaults to 2075-01-01, so a row that takes both defaults
+            // is valid from 2000 to 2075.
             entity.Property(e => e.ValidTo)
-                .HasDefaultValueSql("(((2075)/(1))/(1))")
+                .HasDefaultValueSql("('20750101')")
                 .HasColumnType("smalldatetime");
             entity.HasOne(d => d.Agency).WithMany(p => p.TransportPoint)
                 .HasForeignKey(d => d.AgencyId)

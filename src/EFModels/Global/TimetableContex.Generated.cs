@@ -891,9 +891,9 @@ public class GlobalContext : DbContext
             // stores 1. An insert that explicitly assigns 0 therefore still ends up as 1.
             entity.Property(e => e.TransportPointTypeId).HasDefaultValue(1, "DF__Transport__Trans__2B155265");
 
-            entity.Property(e => e.ValidFrom).HasDefaultValueSql("(((2000)/(1))/(1))", "DF_TransportPoint_ValidFrom");
+            entity.Property(e => e.ValidFrom).HasDefaultValueSql("('20000101')", "DF_TransportPoint_ValidFrom");
 
-            entity.Property(e => e.ValidTo).HasDefaultValueSql("(((2075)/(1))/(1))", "DF_TransportPoint_ValidTo");
+            entity.Property(e => e.ValidTo).HasDefaultValueSql("('20750101')", "DF_TransportPoint_ValidTo");
             
             entity.HasOne(d => d.Agency)
                 .WithMany(p => p.TransportPoint)

@@ -28,11 +28,11 @@ namespace SOLNOZO.Timetable.EFModels.Global.Entity
 
         /// <summary>
         /// From and To start as new Platform instances, so these reads do not throw on a fresh
-        /// pair, but Name and Name2 dereference TransportPoint without a null check.
+        /// pair; Name and Name2 are null when no TransportPoint is loaded.
         /// </summary>
         public Guid PlatformId => From.PlatformId;
 
-        public string? Name => From?.TransportPoint.Name;
+        public string? Name => From?.TransportPoint?.Name;
 
         public string? Number => From.Number;
 
@@ -53,7 +53,7 @@ namespace SOLNOZO.Timetable.EFModels.Global.Entity
 
         public Guid PlatformId2 => To.PlatformId;
 
-        public string? Name2 => To?.TransportPoint.Name;
+        public string? Name2 => To?.TransportPoint?.Name;
 
         public string? Number2 => To.Number;
 

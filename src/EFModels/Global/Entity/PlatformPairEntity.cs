@@ -29,10 +29,9 @@ public class PlatformPairEntity
     public double DistanceMeters { get; set; }
     public Guid PlatformId { get { return From.PlatformId; } }
     /// <summary>
-    /// TransportPoint is dereferenced without a null check, so reading Name throws when the
-    /// platform has no TransportPoint loaded.
+    /// Null when the platform has no TransportPoint loaded.
     /// </summary>
-    public string Name { get { return From?.TransportPoint.Name; } }
+    public string Name { get { return From?.TransportPoint?.Name; } }
     public string Number { get { return From.Number; } }
     public decimal? Lat { get { return From.TransportPoint?.Latitude; } }
     public decimal? Lng { get { return From.TransportPoint?.Longitude; } }
@@ -46,12 +45,12 @@ public class PlatformPairEntity
     #region Platform2
 
     /// <summary>
-    /// Like From, it starts as an empty Platform; Name2 needs To.TransportPoint to be loaded.
+    /// Like From, it starts as an empty Platform; Name2 is null until To.TransportPoint is loaded.
     /// </summary>
     [JsonIgnore]
     public Platform To { get; set; } = new Platform();
     public Guid PlatformId2 { get { return To.PlatformId; } }
-    public string Name2 { get { return To?.TransportPoint.Name; } }
+    public string Name2 { get { return To?.TransportPoint?.Name; } }
     public string Number2 { get { return To.Number; } }
     public decimal? Lat2 { get { return To.TransportPoint?.Latitude; } }
     public decimal? Lng2 { get { return To.TransportPoint?.Longitude; } }

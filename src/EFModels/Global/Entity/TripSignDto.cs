@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using SOLNOZO.Shared.Contracts.TimeTable.DTOs;
 using SOLNOZO.Timetable.EFModels.Global.Entity;
 
@@ -19,9 +20,9 @@ namespace SOLNOZO.Timetable.EFModels.Global.Entity
         public SignRegisterDto? SignRegister { get; set; }
 
         /// <summary>
-        /// Note and Symbol are inserted into markup without encoding, and a null note gives an
-        /// empty title attribute.
+        /// Note and Symbol are HTML-encoded into the markup, and a null note gives an empty title
+        /// attribute.
         /// </summary>
-        public string SymbolFormatted => $"<span title='{Note ?? ""}'>{Symbol}</span>";
+        public string SymbolFormatted => $"<span title='{WebUtility.HtmlEncode(Note ?? "")}'>{WebUtility.HtmlEncode(Symbol)}</span>";
     }
 }
