@@ -217,7 +217,10 @@ public partial class TimetableService : ITimetableService
         // 2. MATCH DE SOLERALIDAD Y FORMATO (Geoespacial)
         foreach (var stop in stopsWithLocation)
         {
-            // The coordinates are cast to double from the nullable location values.
+            // The coordinates are cast to double from the nullable location values; a stop
+            // without a location is skipped.
+            if (stop.GeoLocation?.Longitud is null || stop.GeoLocation?.Latitud is null)
+                continue;
             var stopX = (double)stop.GeoLocation?.Longitud;
             var stopY = (double)stop.GeoLocation?.Latitud;
             var stopLevel = stop.MichelinLevel;
@@ -259,24 +262,23 @@ public partial class TimetableService : ITimetableService
                     // the earth's surface.
                     var ringDistance = Math.Sqrt(Math.Pow(stopX - midX, 2) + Math.Pow(stopY - midY, 2));
 
-                    // The distance is never negative, so this discards a region only when the
-                    // distance is more than twice maxDistance. With maxDistance 5, a distance of 9
-                    // is kept (|9-5|=4), while 11 is dropped (|11-5|=6).
-                    if (Math.Abs(ringDistance - maxDistance) > maxDistance)
+                    // A region is discarded when its midpoint is farther than maxDistance. With
+                    // maxDistance 5, a distance of 5 is kept, while 6 is dropped.
+                    if (ringDistance > maxDistance)
                         continue;
 
 
                     // REGLA DE DESCARTE 3:
                     // Ambos deben tener el mismo nivel michelin o mileage 
                     if (
-                        (string.IsNullOrEmpty(stopLevel.Value.ToString()))
+                        (string.IsNullOrEmpty(stopLevel?.ToString()))
                         ||
                         (shuttle.MileageLevel.ToString() == stop.MichelinLevel.ToString()
                         )
                         )
                     {
-                        // A stop level that renders as an empty string also counts as a match,
-                        // whatever the shuttle's level.
+                        // A stop without a level, or one that renders as an empty string, also
+                        // counts as a match, whatever the shuttle's level.
                         localMatch = true;
                         // COINCIDENCIA TOTAL: Región y Nivel (michelin/mileage)
                         // inyectamos stop para enriquecer el GeoRecorrido
@@ -330,6 +332,6 @@ public partial class TimetableService : ITimetableService
                 }
             }//foreach shuttle.
         }//foreach stop
-        return [];
+        return neighbors.Values.SelectMany(n => n).ToList();
     }
 }

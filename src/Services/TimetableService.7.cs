@@ -9,7 +9,7 @@ using SOLNOZO.Timetable.Services.Interface;
 
 namespace SOLNOZO.Timetable.Services;
 
-public class TimetableService : ITimetableService
+public partial class TimetableService : ITimetableService
 {
     public async Task<List<PaginatedTripDto>> GetTripsAsync(TripFilterReq req)
     {
@@ -115,7 +115,7 @@ public class TimetableService : ITimetableService
                 {
                     var relative = url.Substring("/api".Length).TrimStart('/');
                     var resolvedUrl = HttpExtensions.Blub( "api", relative);
-                    await TimetableExtensions.TryDownloadAndConvertAsync(url, $"trip_attachment_{url.ToSafeFileName()}");
+                    await TimetableExtensions.TryDownloadAndConvertAsync(resolvedUrl, $"trip_attachment_{url.ToSafeFileName()}");
                 }
                 else
                 {

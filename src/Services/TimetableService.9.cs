@@ -51,11 +51,11 @@ namespace SOLNOZO.Timetable.Services
                     List<Connection> departureConnections = [];
                     List<Connection> arriveConnections = [];
 
-                    // Pairs a departure with an arrival on the same block course. Only the first
-                    // matching arrival is taken, and each departure yields at most one pair.
+                    // Pairs a departure with a later arrival on the same block course. Only the
+                    // first matching arrival is taken, and each departure yields at most one pair.
                     foreach (Connection dc in departureStopConnections)
                     {
-                        Connection? ac = arriveStopConnections.FirstOrDefault(c => c.BlockCourseId == dc.BlockCourseId);
+                        Connection? ac = arriveStopConnections.FirstOrDefault(c => c.BlockCourseId == dc.BlockCourseId && c.StopSequence > dc.StopSequence);
 
                         if (ac != null)
                         {
@@ -135,9 +135,9 @@ namespace SOLNOZO.Timetable.Services
                 );
                 if (firstBlockCourse is not null)
                 {
-                    // The course order is taken from the block course chosen above, not from the
-                    // one just found. Without a course order it counts as 0.
-                    departureTripCourseOrder = firstBlockCourse.HasCourseOrder == true ? blockCourse.CourseOrder : 0;
+                    // The course order is taken from the block course just found. Without a
+                    // course order it counts as 0.
+                    departureTripCourseOrder = firstBlockCourse.HasCourseOrder == true ? firstBlockCourse.CourseOrder : 0;
 
                     isfirsCorrectBlockCourse = true;
                 }
@@ -156,9 +156,9 @@ namespace SOLNOZO.Timetable.Services
                 );
                 if (secondBlockCourse is not null)
                 {
-                    // The course order is read from blockCourse here too, so both sides compare
-                    // the same source value whenever both have an order.
-                    arriveTripCourseOrder = secondBlockCourse.HasCourseOrder == true ? blockCourse.CourseOrder : 0;
+                    // The course order is read from the arrival's own block course, so both sides
+                    // compare their own values.
+                    arriveTripCourseOrder = secondBlockCourse.HasCourseOrder == true ? secondBlockCourse.CourseOrder : 0;
 
                     isSecondCorrectBlockCourse = true;
                 }
@@ -301,6 +301,7 @@ namespace SOLNOZO.Timetable.Services
             // is excluded.
             return await dbContext.TD_L2O_Connection_Obj
             .Where(c =>
+                c.StopId == stop.Id &&
                 c.ArrDepTime >= time &&
                 (isDepartureStop ? c.IsDepart : c.IsArrive))
             .Select(c => new
