@@ -20,7 +20,7 @@ namespace SOLNOZO.Timetable.Services
         /// </summary>
         public async Task<List<PlatformPairDto>> GetPlatformPairsByTransportPointIdAsync(Guid stopId, Guid? agencyId, double radiusMeters)
         {
-            using EFModels.Global.GlobalContext globalCtx = _GlobalContextFactory();
+            using GlobalContext globalCtx = _GlobalContextFactory();
             // Long timeout because the agency-wide platform query below can be large.
             globalCtx.Database.SetCommandTimeout(60);
             // 1️⃣ Транспортна точка заданого Stop
@@ -29,41 +29,41 @@ namespace SOLNOZO.Timetable.Services
                 .Select(s => s.TransportPointId)
                 .FirstOrDefaultAsync();
 
-            var tpsQuery = globalCtx.Platform
+            var stopPlatformsQuery = globalCtx.Platform
                 .AsNoTracking()
                 .Include(x => x.TransportPoint)
                     .ThenInclude(tp => tp.Parent); // мінімальний включення, якщо потрібні дочірні дані
 
-            var tpsForFirst = await tpsQuery.Where(x => x.TransportPoint.ParentId == stopTransportPointId 
+            var stopPlatforms = await stopPlatformsQuery.Where(x => x.TransportPoint.ParentId == stopTransportPointId 
                 && (agencyId == null || x.TransportPoint.AgencyId == agencyId)).ToListAsync();
 
-            if (!tpsForFirst.Any())
+            if (!stopPlatforms.Any())
                 return [];
 
             // When no agency is given, the first platform's agency becomes the reference, so
             // platforms of other agencies are never paired.
-            Guid? refAgencyId = tpsForFirst.First().TransportPoint.AgencyId;
+            Guid? refAgencyId = stopPlatforms.First().TransportPoint.AgencyId;
 
             // The radius is measured from this platform's parent point, not from each platform, so
             // platforms of the stop itself may fall outside a small radius.
-            var first = tpsForFirst.First().TransportPoint.Parent;
+            var referencePoint = stopPlatforms.First().TransportPoint.Parent;
 
-            if(first == null || first.Latitude == null || first.Longitude == null)
+            if(referencePoint == null || referencePoint.Latitude == null || referencePoint.Longitude == null)
                 return [];
 
 
-            double refLat = (double)first.Latitude.Value;
-            double refLon = (double)first.Longitude.Value;
+            double refLat = (double)referencePoint.Latitude.Value;
+            double refLon = (double)referencePoint.Longitude.Value;
 
             // 2️⃣ Шукаємо всі козирки в межах радіуса від першої козирки
-            var tpsQuery2 = globalCtx.Platform
+            var nearbyPlatformsQuery = globalCtx.Platform
                 .AsNoTracking()
                 .Include(x => x.TransportPoint)
                     .ThenInclude(tp => tp.Parent);
 
             // Loads every located platform of the agency; the zero-zero check drops placeholder
             // coordinates. The radius filter runs afterwards in memory.
-            List<EFModels.Global.Entity.Platform> all = await tpsQuery2.Where(x =>
+            List<EFModels.Global.Entity.Platform> agencyPlatforms = await nearbyPlatformsQuery.Where(x =>
                 x.TransportPoint.AgencyId == refAgencyId &&
                 x.TransportPoint.Latitude.HasValue &&
                 x.TransportPoint.Longitude.HasValue &&
@@ -71,7 +71,7 @@ namespace SOLNOZO.Timetable.Services
                 .ToListAsync();
 
             // 👉 обчислюємо відстань у пам’яті, SQL не чіпаємо
-            List<EFModels.Global.Entity.Platform> tps = all
+            List<EFModels.Global.Entity.Platform> nearbyPlatforms = agencyPlatforms
                 .Where(s =>
                 {
                     double distance = TDMath.GetDistanceMeters(
@@ -87,21 +87,21 @@ namespace SOLNOZO.Timetable.Services
                 })
                 .ToList();
 
-            if (!tps.Any())
+            if (!nearbyPlatforms.Any())
                 return [];
 
             // Grows quadratically: 20 platforms in the radius give up to 380 ordered pairs.
             var pairs = new List<EFModels.Global.Entity.PlatformPairEntity>();
-            var hashset = tpsForFirst.Select(s => s.PlatformId).ToHashSet();
+            var stopPlatformIds = stopPlatforms.Select(s => s.PlatformId).ToHashSet();
 
             // Transfers are keyed by transport point ids, so this collects those ids rather than
             // platform ids.
-            List<Guid> platformIds = tps.Select(p => p.TransportPointId).ToList();
+            List<Guid> nearbyTransportPointIds = nearbyPlatforms.Select(p => p.TransportPointId).ToList();
             // Only transfers whose two ends both lie within the radius set are loaded.
             var transfers = await globalCtx.Transfer
                 .Where(t =>
-                    platformIds.Contains(t.TransportPoint1Id) && // сутність з TransportPoint1
-                    platformIds.Contains(t.TransportPoint2Id))   // сутність з TransportPoint2
+                    nearbyTransportPointIds.Contains(t.TransportPoint1Id) && // сутність з TransportPoint1
+                    nearbyTransportPointIds.Contains(t.TransportPoint2Id))   // сутність з TransportPoint2
                 .ToListAsync();
 
             // Тепер ви можете будувати словник трансферів для швидкого доступу
@@ -112,37 +112,36 @@ namespace SOLNOZO.Timetable.Services
                     g => g.First() // може бути кілька трансферів між тими самими TransportPoint
                 );
 
-            foreach(EFModels.Global.Entity.Platform sat in tps)
+            foreach(EFModels.Global.Entity.Platform fromPlatform in nearbyPlatforms)
             {
-                foreach (EFModels.Global.Entity.Platform sta in tps)
+                foreach (EFModels.Global.Entity.Platform toPlatform in nearbyPlatforms)
                 {
                     // Skips pairing a platform with itself; both directions of every other pair
                     // are kept, so n platforms give up to n*(n-1) pairs.
-                    if (sat.PlatformId == sta.PlatformId)
+                    if (fromPlatform.PlatformId == toPlatform.PlatformId)
                         continue;
 
                     // Beta version process for adding trasnfer time between nearby TransportPoints
-                    if(hashset.Contains(sat.PlatformId) || hashset.Contains(sta.PlatformId))
+                    if(stopPlatformIds.Contains(fromPlatform.PlatformId) || stopPlatformIds.Contains(toPlatform.PlatformId))
                     {
-                        double distance = TDMath.GetDistanceMeters((double)sat.TransportPoint.Latitude.Value
-                            , (double)sat.TransportPoint.Longitude.Value, (double)sta.TransportPoint.Latitude.Value
-                            , (double)sta.TransportPoint.Longitude.Value);
+                        double distance = TDMath.GetDistanceMeters((double)fromPlatform.TransportPoint.Latitude.Value
+                            , (double)fromPlatform.TransportPoint.Longitude.Value, (double)toPlatform.TransportPoint.Latitude.Value
+                            , (double)toPlatform.TransportPoint.Longitude.Value);
 
                         // Lookup is directional: a transfer stored from B to A does not match the
                         // pair A to B, so the reverse pair may get no transfer.
-                        transferDict.TryGetValue((sat.TransportPointId, sta.TransportPointId), out EFModels.Global.Entity.Transfer? transfer);
-                        var tpPair = new EFModels.Global.Entity.PlatformPairEntity
+                        transferDict.TryGetValue((fromPlatform.TransportPointId, toPlatform.TransportPointId), out EFModels.Global.Entity.Transfer? transfer);
+                        pairs.Add(new EFModels.Global.Entity.PlatformPairEntity
                         {
-                            From = sat, To = sta, DistanceMeters = distance, 
+                            From = fromPlatform, To = toPlatform, DistanceMeters = distance, 
                             Transfer = transfer
-                        };
-                        pairs.Add(tpPair);
+                        });
                     }
                 }
             }
 
             // 3️⃣ Мапимо у DTO для клієнта
-            var dto = pairs
+            return pairs
                 .OrderBy(x => x.Number)
                 .ThenBy(x => x.Number2)
                 .Select(x => new PlatformPairDto
@@ -168,8 +167,6 @@ namespace SOLNOZO.Timetable.Services
                     TransferId = x.Transfer?.TransferId
                 })
                 .ToList();
-
-            return dto;
         }
     }
 }

@@ -19,13 +19,13 @@ public partial class TimetableService : ITimetableService
         // Each query gets its own context because a DbContext cannot run two async queries at
         // once; the three queries then run in parallel.
         using var dc = _GlobalContextFactory();
-        using var dcAgency = _GlobalContextFactory();
-        using var dcType = _GlobalContextFactory();
+        using var dcZones = _GlobalContextFactory();
+        using var dcStopGroups = _GlobalContextFactory();
         // 60 seconds per command, since the stop query joins several tables across the whole stop
         // list.
         dc.Database.SetCommandTimeout(60);
-        dcAgency.Database.SetCommandTimeout(60);
-        dcType.Database.SetCommandTimeout(60);
+        dcZones.Database.SetCommandTimeout(60);
+        dcStopGroups.Database.SetCommandTimeout(60);
 
         // Один запрос — только выбранные поля
         var stopsTask = dc.Stop
@@ -53,7 +53,7 @@ public partial class TimetableService : ITimetableService
             .ToListAsync();
 
         // Зоны
-        var zonesTask = dcAgency.Platform
+        var zonesTask = dcZones.Platform
             .AsNoTracking()
             .Where(p => p.TransportPoint.Parent.Stop.Any())
             .SelectMany(p => p.PlatformZone, (p, pz) => new
@@ -65,7 +65,7 @@ public partial class TimetableService : ITimetableService
             .ToListAsync();
 
         // StopGroups — сначала в память, разворачиваем без join/дублей
-        var stopGroupsTask = dcType.StopGroup
+        var stopGroupsTask = dcStopGroups.StopGroup
             .AsNoTracking()
             .SelectMany(sg => sg.Stop.Select(s => new { s.StopId, sg.StopGroupId, sg.Name }))
             .ToListAsync();
@@ -94,26 +94,26 @@ public partial class TimetableService : ITimetableService
             }).ToList());
 
         // Проекция в DTO
-        return [.. stops.Select(go => new StopDto
+        return [.. stops.Select(stop => new StopDto
         {
-            StopId = go.StopId,
-            SubZoneId = go.SubZoneId,
-            StopTypeId = go.StopTypeId,
-            Seasonal = go.Seasonal,
-            TransportPointId = go.TransportPointId,
-            AgencyId = go.AgencyId,
-            Name = go.Name,
-            Latitude = (float?)go.Latitude,
-            Longitude = (float?)go.Longitude,
-            AgencyName = go.AgencyName,
-            ExternalKey = go.ExternalKey,
-            StopTypeName = go.StopTypeName,
-            CityTransportName = go.CityTransportName,
-            MunicipalityName = go.MunicipalityName,
-            MunicipalityShortName = go.MunicipalityShortName,
-            TripCount = go.TripCount,
-            Zones = zonesByStopTpId.GetValueOrDefault(go.TransportPointId),
-            StopGroups = stopGroupsByStopId.GetValueOrDefault(go.StopId),
+            StopId = stop.StopId,
+            SubZoneId = stop.SubZoneId,
+            StopTypeId = stop.StopTypeId,
+            Seasonal = stop.Seasonal,
+            TransportPointId = stop.TransportPointId,
+            AgencyId = stop.AgencyId,
+            Name = stop.Name,
+            Latitude = (float?)stop.Latitude,
+            Longitude = (float?)stop.Longitude,
+            AgencyName = stop.AgencyName,
+            ExternalKey = stop.ExternalKey,
+            StopTypeName = stop.StopTypeName,
+            CityTransportName = stop.CityTransportName,
+            MunicipalityName = stop.MunicipalityName,
+            MunicipalityShortName = stop.MunicipalityShortName,
+            TripCount = stop.TripCount,
+            Zones = zonesByStopTpId.GetValueOrDefault(stop.TransportPointId),
+            StopGroups = stopGroupsByStopId.GetValueOrDefault(stop.StopId),
         })];
     }
 }

@@ -107,7 +107,7 @@ namespace SOLNOZO.Timetable.Services
             int departureTripCourseOrder = 0;
             int arriveTripCourseOrder = 0;
 
-            bool isfirsCorrectBlockCourse = false;
+            bool isFirstCorrectBlockCourse = false;
             bool isSecondCorrectBlockCourse = false;
 
             // Chooses the block course variant that is valid on the date and whose Circulation
@@ -139,7 +139,7 @@ namespace SOLNOZO.Timetable.Services
                     // course order it counts as 0.
                     departureTripCourseOrder = firstBlockCourse.HasCourseOrder == true ? firstBlockCourse.CourseOrder : 0;
 
-                    isfirsCorrectBlockCourse = true;
+                    isFirstCorrectBlockCourse = true;
                 }
 
                 BlockCourse? secondBlockCourse = await dbContext.TD_L2O_BlockCourse_Obj
@@ -163,7 +163,7 @@ namespace SOLNOZO.Timetable.Services
                     isSecondCorrectBlockCourse = true;
                 }
 
-                if (isfirsCorrectBlockCourse && isSecondCorrectBlockCourse)
+                if (isFirstCorrectBlockCourse && isSecondCorrectBlockCourse)
                 {
                     // Both ends must resolve to the same course order. Otherwise departure and
                     // arrival would belong to different runs of the block.

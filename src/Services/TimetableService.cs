@@ -18,7 +18,7 @@ public partial class TimetableService : ITimetableService
         _GlobalContextFactory = GlobalContextFactory;
     }
 
-    #region TT_FUNCTION_PT_GetAGZPoints
+    #region Lines, trips and guaranteed connections
 
 
     public async Task<List<LineDto>> GetLines(Guid agencyId, DateOnly date = default, CancellationToken ct = default)
