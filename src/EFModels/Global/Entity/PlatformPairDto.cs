@@ -11,11 +11,11 @@ namespace SOLNOZO.Timetable.EFModels.Global.Entity
         /// </summary>
         public string Key => $"{PlatformId};{PlatformId2}";
 
-        // Prv√° zast√°vka
+        // Prvá zastávka
         [JsonIgnore]
         public Platform From { get; set; } = new();
 
-        // Transfer - prednaƒç√≠tan√©
+        // Transfer - prednačítané
         [JsonIgnore]
         public Transfer Transfer { get; set; } = null!;
 
@@ -47,7 +47,7 @@ namespace SOLNOZO.Timetable.EFModels.Global.Entity
         
         public string? ToExternalKey => To?.TransportPoint?.Parent?.ExternalKey;
 
-        // Druh√° zast√°vka
+        // Druhá zastávka
         [JsonIgnore]
         public Platform To { get; set; } = new();
 
