@@ -55,11 +55,10 @@ public partial class TimetableService : ITimetableService
 
     public async Task<List<Platform>> GetPlatforms(Guid agencyId, GlobalContext context)
     {
-        var platforms = await context.Platform.Include(x => x.TransportPoint)
+        return await context.Platform.Include(x => x.TransportPoint)
             .Include(x => x.TransportPoint.Agency)
             .Where(x => x.TransportPoint.AgencyId == agencyId)
             .ToListAsync();
-        return platforms;
     }
 
     public async Task<List<PlatformDto>> GetPlatforms(Guid StopId, Guid? agencyID)

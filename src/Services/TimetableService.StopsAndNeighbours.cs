@@ -55,9 +55,7 @@ public partial class TimetableService : ITimetableService
             .ToDictionary(g => g.Key, g => g.ToList());
 
         // 4. MAPEO Y CONSTRUCCIÓN DE DTOs
-        var result = stopsData.Select(sd => sd.Stop.toDto(sd.Location, tracksByStopId.GetValueOrDefault(sd.Stop.Id))).ToList();
-
-        return result;
+        return stopsData.Select(sd => sd.Stop.toDto(sd.Location, tracksByStopId.GetValueOrDefault(sd.Stop.Id))).ToList();
     }
 
     /// <summary>
@@ -94,10 +92,7 @@ public partial class TimetableService : ITimetableService
             .ToDictionary(g => g.Key, g => g.ToList());
 
         // Stops without tracks get null from GetValueOrDefault.
-        var result = stopsData.Select(sd => sd.toDto(sd.Location, tracksByStopId.GetValueOrDefault(sd.Id))).ToList();
-
-
-        return result;
+        return stopsData.Select(sd => sd.toDto(sd.Location, tracksByStopId.GetValueOrDefault(sd.Id))).ToList();
     }
 
     /// <summary>
@@ -134,9 +129,7 @@ public partial class TimetableService : ITimetableService
             .GroupBy(t => t.StopId)
             .ToDictionary(g => g.Key, g => g.ToList());
 
-        var result = stopsData.Select(sd => sd.Stop.toDto(sd.Location, tracksByStopId.GetValueOrDefault(sd.Stop.Id))).ToList();
-
-        return result;
+        return stopsData.Select(sd => sd.Stop.toDto(sd.Location, tracksByStopId.GetValueOrDefault(sd.Stop.Id))).ToList();
     }
 
     /// <summary>
@@ -170,9 +163,7 @@ public partial class TimetableService : ITimetableService
             .GroupBy(t => t.StopId)
             .ToDictionary(g => g.Key, g => g.ToList());
 
-        var result = stopsData.Select(sd => sd.Stop.toDto(sd.Location, tracksByStopId.GetValueOrDefault(sd.Stop.Id))).ToList();
-
-        return result;
+        return stopsData.Select(sd => sd.Stop.toDto(sd.Location, tracksByStopId.GetValueOrDefault(sd.Stop.Id))).ToList();
     }
 
     public async Task<List<NeighborsDto>> GetAllNeighbours(int maxDistance, int secondsPerKm)

@@ -102,8 +102,7 @@ public partial class TimetableService : ITimetableService
             var failureIndexes = new List<int>();
             for (int i = 0; i < tripDetailDto.Attachments.Count; i++)
             {
-                var a = tripDetailDto.Attachments[i];
-                var url = a.FileSrc;
+                var url = tripDetailDto.Attachments[i].FileSrc;
 
                 if (string.IsNullOrWhiteSpace(url))
                 {

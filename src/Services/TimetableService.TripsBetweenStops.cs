@@ -22,8 +22,7 @@ namespace SOLNOZO.Timetable.Services
         /// </summary>
         public async Task<List<TripDetailDto>> GetTripDetailsAsync(Guid departureStopId, Guid arriveStopId, string? weekDataCode, DateTime date, TimeSpan time)
         {
-            List<TripDetailDto> result;
-            result = [];
+            List<TripDetailDto> result = [];
 
             // A new context is created and disposed on every call, so entities returned in the
             // DTOs outlive it and cannot lazy-load afterwards.
@@ -95,7 +94,7 @@ namespace SOLNOZO.Timetable.Services
 
             // Every BlockCourse row with this id; one id can carry several validity periods or
             // circulation variants.
-            List<BlockCourse>? blockCourses = [.. (await dbContext.TD_L2O_BlockCourse_Obj.Where(bc => bc.Id == departureConnection.BlockCourseId).ToListAsync())];
+            List<BlockCourse>? blockCourses = await dbContext.TD_L2O_BlockCourse_Obj.Where(bc => bc.Id == departureConnection.BlockCourseId).ToListAsync();
 
             // The daily course must belong to the same trip as one of these block courses,
             // otherwise the pair is discarded.
@@ -170,8 +169,7 @@ namespace SOLNOZO.Timetable.Services
                     if (departureTripCourseOrder == arriveTripCourseOrder)
                     {
                         // The matched course order is passed on as the sub-course number.
-                        TripDetailDto? result = await BasicTripDetailMapAsync(dbContext, departureConnection, arriveConnection, blockCourse, departureMunicipality, arriveMunicipality, date, arriveTripCourseOrder, course);
-                        return result;
+                        return await BasicTripDetailMapAsync(dbContext, departureConnection, arriveConnection, blockCourse, departureMunicipality, arriveMunicipality, date, arriveTripCourseOrder, course);
                     }
                 }
             }

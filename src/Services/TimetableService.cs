@@ -118,7 +118,7 @@ public partial class TimetableService : ITimetableService
     {
         using var _context = _GlobalContextFactory();
         _context.Database.SetCommandTimeout(60);
-        var trip = await _context.Trip
+        return await _context.Trip
             .Include(a => a.TripStop)
             .Include(a => a.LineDirection)
             .Where(x => x.LineDirection.LineId == lineId && x.LineDirection.Direction == direction)
@@ -137,8 +137,6 @@ public partial class TimetableService : ITimetableService
             .Include(a => a.Trip.TripSign.OrderBy(ts => ts.SignRegisterID == null ? int.MaxValue : ts.SignRegisterID).ThenBy(ts => ts.Symbol))
             .ThenInclude(ts => ts.SignRegister)
             .ToListAsync();
-        return trip;
-
     }
 
     /// <summary>
@@ -155,13 +153,11 @@ public partial class TimetableService : ITimetableService
         if (ids == null || !ids.Any())
             return new List<Trip>();
 
-        var trips = await _context.Trip
+        return await _context.Trip
             .Where(t => ids.Contains(t.TripId))
             .Include(t => t.LineDirection)
                 .ThenInclude(ld => ld.Line)
             .ToListAsync();
-
-        return trips;
     }
 
     /// <summary>
