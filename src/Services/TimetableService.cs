@@ -249,20 +249,20 @@ public partial class TimetableService : ITimetableService
     /// <param name="timeTableDataId">ID aktivního cestovního řádu</param>
     /// <param name="lineNumber">Číslo linky</param>
     /// <param name="tripNumbers">Čísla spojů</param>
-    /// <param name="stopIds">ID zastávek (StopId = LineStopId z GuaranteedConnection)</param>
+    /// <param name="stopIds">ID zastávek (StopIdInbound a StopIdOutbound z GuaranteedConnection)</param>
     /// <returns>Tuple s přestupy a propojenými spoji</returns>
     public async Task<(List<GuaranteedConnectionDto> Transfers, List<GuaranteedConnectionDto> ConnectedTrips)>
         GetGuaranteedConnectionsAsync(Guid timeTableDataId, int lineNumber, IReadOnlyList<int> tripNumbers, IReadOnlyList<Guid> stopIds)
     {
         using var _context = _GlobalContextFactory();
 
-        // Načíst přestupy (kde je inline trip/stop) - StopId v DTO je LineStopId
+        // Načíst přestupy (kde je inline trip/stop)
         var transfers = await _context.GuaranteedConnection
             .AsNoTracking()
             .Where(gc => gc.TimeTableDataId == timeTableDataId &&
                          gc.LineNumberInbound == lineNumber &&
                          tripNumbers.Contains(gc.TripNumberInbound) &&
-                         stopIds.Contains(gc.StopIdInbound)) // StopIdInbound je LineStopId
+                         stopIds.Contains(gc.StopIdInbound))
             .ProjectToType<GuaranteedConnectionDto>()
             .ToListAsync();
 
@@ -272,7 +272,7 @@ public partial class TimetableService : ITimetableService
             .Where(gc => gc.TimeTableDataId == timeTableDataId &&
                          gc.LineNumberOutbound == lineNumber &&
                          tripNumbers.Contains(gc.TripNumberOutbound) &&
-                         stopIds.Contains(gc.StopIdOutbound)) // StopIdOutbound je LineStopId
+                         stopIds.Contains(gc.StopIdOutbound))
             .ProjectToType<GuaranteedConnectionDto>()
             .ToListAsync();
 
@@ -288,7 +288,7 @@ public partial class TimetableService : ITimetableService
         int tripNumber,
         Guid timeTableDataId)
     {
-        // Získat všechna unikátní LineStopId za tuto cestu (StopId v DTO je LineStopId)
+        // Získat všechna unikátní StopId za tuto cestu
         var stopIds = stops
             .Where(s => s.StopId.HasValue)
             .Select(s => s.StopId!.Value)
@@ -302,12 +302,12 @@ public partial class TimetableService : ITimetableService
         // Pro každou zastávku najít její přestupy a propojení z načtených dat
         foreach (var stop in stops.Where(s => s.StopId.HasValue))
         {
-            var lineStopId = stop.StopId!.Value;
+            var stopId = stop.StopId!.Value;
 
             // StopOrder is passed along so a stop visited twice on one trip can be told apart from
             // its other visit.
-            stop.TransferConnections = GuaranteedConnectionDto.FilterTransfers(transfers, tripNumber, lineStopId, stop.StopOrder);
-            stop.ConnectedTrips = GuaranteedConnectionDto.FilterConnected(connectedTrips, tripNumber, lineStopId, stop.StopOrder);
+            stop.TransferConnections = GuaranteedConnectionDto.FilterTransfers(transfers, tripNumber, stopId, stop.StopOrder);
+            stop.ConnectedTrips = GuaranteedConnectionDto.FilterConnected(connectedTrips, tripNumber, stopId, stop.StopOrder);
         }
     }
 
