@@ -10,7 +10,7 @@ public class PlatformPairEntity
     /// (a,b) gets a different key from (b,a).
     /// </summary>
     public string Key { get { return $"{PlatformId};{PlatformId2}"; } }
-    #region Metoda + rzdaj
+    #region Transfer
     [JsonIgnore]
     public Transfer Transfer { get; set; }
 
